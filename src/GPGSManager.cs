@@ -5,8 +5,8 @@ using UnityEngine.SocialPlatforms;
 using UnityEngine.SocialPlatforms.GameCenter;
 
 /// <summary>
-/// Singleton-style access to the scene's leaderboard and achievement reporter; Awake, Start and
-/// LogIn have empty bodies.
+/// Singleton-style access to the scene's leaderboard and achievement reporter; Start signs the user
+/// in.
 /// </summary>
 public class GPGSManager : MonoBehaviour {    
 
@@ -33,15 +33,25 @@ public class GPGSManager : MonoBehaviour {
     }
 
     void Start () {
+        LogIn();
     }
 	
     private void LogIn()
     {
+        Social.localUser.Authenticate(success => {
+            if (success)
+            {
+                Debug.Log("Login Success");
+            }
+            else
+            {
+                Debug.Log("Login Fail");
+            }
+        });
     }
 
     /// <summary>
-    /// When the user is not signed in this calls LogIn, which has an empty body, so nothing is
-    /// shown.
+    /// When the user is not signed in this calls LogIn instead, so nothing is shown on this call.
     /// </summary>
     public void ShowLeaderboard()
     {
