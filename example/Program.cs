@@ -5,10 +5,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The engine's part: loads the scene, runs its first frame, then reads standard input a line at a time.
-// "<object> <member> [arguments…]" calls that public method, or sets (with no argument, prints) that
-// public field or property, on one of the object's components, as a tap, a button's On Click or another
-// script would; "<object> SetActive true|false" shows or hides the object; "wait <seconds>" runs the
-// frames, 30 a second. After each line it prints the texts and sliders now on screen.
+// "<object> <member> [arguments…]" calls that public method (printing what it returns), or sets (with
+// no argument, prints) that public field or property, on one of the object's components, as a tap, a
+// button's On Click or another script would; "<object> SetActive true|false" shows or hides the object;
+// "wait <seconds>" runs the frames, 30 a second. After each line it prints the texts and sliders on screen.
 Scene.Load();
 Host.Frame(Scene.FrameTime);
 Show();
@@ -47,7 +47,9 @@ static void Tap(string objectName, string member, string[] args)
         var method = type.GetMethods().FirstOrDefault(m => m.Name == member && m.GetParameters().Length == args.Length);
         if (method != null)
         {
-            method.Invoke(component, method.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray());
+            var result = method.Invoke(component, method.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray());
+            if (method.ReturnType != typeof(void))
+                Console.WriteLine(objectName + " " + member + " = " + result);
             return;
         }
         var field = type.GetField(member);

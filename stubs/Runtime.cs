@@ -12,13 +12,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
-
-        public void Play()
-        {
-            isPlaying = true;
-            Debug.Log("Sound: " + (clip ? clip.name : gameObject.name));
-        }
+        public void Play() => Debug.Log("Sound: " + (clip ? clip.name : gameObject.name));
     }
 
     public class AudioClip : Object { }
