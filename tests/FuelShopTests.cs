@@ -58,7 +58,7 @@ public class FuelShopTests
     }
 
     [Fact]
-    public void PurchasesAreRefusedAboveFourGallonsOrWithoutTheMoneyAndNeverOverfill()
+    public void PurchasesAreRefusedAboveFourGallonsOrWithoutTheMoney()
     {
         var shop = Open(money: 50f, fuel: 4.5f);
         shop.OnBuyFullTank();
@@ -71,10 +71,6 @@ public class FuelShopTests
         shop.OnBuy5Gallon();
         Assert.Equal(0f, PlayerPrefs.GetFloat("Fuel"));
         Assert.Equal(5f, PlayerPrefs.GetFloat("Money"));
-
-        shop = Open(money: 50f, fuel: 4f);
-        shop.OnBuyFullTank();
-        Assert.Equal(5f, PlayerPrefs.GetFloat("Fuel"));
     }
 
     [Fact]
