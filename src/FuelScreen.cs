@@ -85,6 +85,8 @@ public class FuelScreen : MonoBehaviour {
         m_FullTankValueBG.SetActive(true);
         m_5GallonNotEnoughMoney.SetActive(false);
         m_5GallonValueBG.SetActive(true);
+        m_1Gallon.SetActive(true);
+        m_RateUs.SetActive(false);
     }
 
     public void OnBuyFullTank()
@@ -196,9 +198,10 @@ public class FuelScreen : MonoBehaviour {
     {
         Application.OpenURL("market://details?id=com.quarivo.realtaxidrivergirl");
 
-        // Rating grants 5 gallons only when something is listening to SetFuel.
-        if(SetFuel != null)
+        // Rating grants 5 gallons once, and only when something is listening to SetFuel.
+        if(SetFuel != null && PlayerPrefs.GetInt("RateUs") == 0)
         {
+            PlayerPrefs.SetInt("RateUs", 1);
             SetFuel(5f);
             m_PurchaseText.text = "You recieved " + 5f + " gallons of fuel";
             m_PurchaseSuccess.SetActive(true);

@@ -80,7 +80,7 @@ public class FuelShopTests
         shop.OnBuy1Gallon();
         Assert.Equal(1f, PlayerPrefs.GetFloat("Fuel"));
 
-        Game.Load(money: 0f, fuel: 1f);
+        Game.Object("FuelScreen").SetActive(false);
         IronSource.Agent.rewardedVideoLoaded = true;
         Game.Object("FuelScreen").SetActive(true);
         Assert.True(Game.Object("1Gallon").activeSelf);
@@ -90,13 +90,17 @@ public class FuelShopTests
     }
 
     [Fact]
-    public void RatingOpensTheStoreAndGivesFiveGallons()
+    public void RatingOpensTheStoreAndGivesFiveGallonsOnce()
     {
         var shop = Open(money: 0f, fuel: 0f);
 
         Assert.Contains("OpenURL: market://details?id=", Game.Log(shop.OnRateUsClick));
         Assert.Equal(5f, PlayerPrefs.GetFloat("Fuel"));
         Assert.True(Game.Object("PurchaseSuccess").activeSelf);
+
+        PlayerPrefs.SetFloat("Fuel", 0f);
+        Assert.Contains("OpenURL: market://details?id=", Game.Log(shop.OnRateUsClick));
+        Assert.Equal(0f, PlayerPrefs.GetFloat("Fuel"));
     }
 
     [Fact]
