@@ -33,7 +33,7 @@ public class Passenger : MonoBehaviour
         m_Animator = GetComponent<Animator>();
         // Starts with ragdoll bodies kinematic and their colliders off, so only the root collider
         // and animator drive the character.
-        DisableRagdoll(false);
+        SetRagdollActive(false);
     }
     public void SetDestination(Vector3 destination)
     {
@@ -67,10 +67,10 @@ public class Passenger : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite its name, passing true turns the ragdoll on, making the child bodies dynamic and
-    /// their colliders active.
+    /// Passing true turns the ragdoll on, making the child bodies dynamic and their colliders
+    /// active.
     /// </summary>
-    void DisableRagdoll(bool active)
+    void SetRagdollActive(bool active)
     {
         var rigidbodies = playerRoot.GetComponentsInChildren(typeof(Rigidbody));
         var colliders = playerRoot.GetComponentsInChildren(typeof(Collider));
@@ -100,7 +100,7 @@ public class Passenger : MonoBehaviour
                 transform.GetComponent<Animator>().enabled = false;
                 Destroy(m_Agent);
                 GetComponent<ThirdPersonCharacter>().enabled = false;
-                DisableRagdoll(true);
+                SetRagdollActive(true);
                 // Throws if deathSoundClips is empty, because Range(0, 0) returns 0.
                 GetComponent<AudioSource>().clip = deathSoundClips[UnityEngine.Random.Range(0, deathSoundClips.Length)];
                 GetComponent<AudioSource>().Play();
