@@ -139,7 +139,7 @@ public class Passenger : MonoBehaviour
         switch (m_PassengerCarStatus)
         {
             case PlayerCarStatus.Idle:
-                transform.parent = (carComponents.passengerSitPoint).transform;
+                transform.parent = carComponents.passengerSitPoint;
                 ComponentsStatus(false);
                 m_Agent.enabled = false;
                 transform.position = Vector3.MoveTowards(transform.position, m_HandleTrigger.position, Time.deltaTime * 3f);

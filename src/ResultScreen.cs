@@ -77,8 +77,7 @@ public class ResultScreen : MonoBehaviour {
         }
 
         SetTotalMoney = PlayerPrefs.GetFloat("Money");
-        float _rating = PlayerPrefs.GetFloat("Rating");
-        m_OverAllRating.text = _rating.ToString("F2");
+        m_OverAllRating.text = PlayerPrefs.GetFloat("Rating").ToString("F2");
         SetFuel = PlayerPrefs.GetFloat("Fuel");
     }
 
